@@ -99,7 +99,7 @@ namespace OSTReportManager.MemoryTable
                     {COL_TVD_OFF, typeof(double)},
                     {COL_AXIS, typeof(double)},
                     {COL_AXIS_OFF, typeof(double)},
-                    {COL_HIGH, typeof(double)},
+                    {COL_HIGH, typeof(string)},
                     {COL_NS, typeof(double)},
                     {COL_EW, typeof(double)},
                     {COL_CENTRES,typeof(double)},

@@ -1,6 +1,4 @@
 using TGS.ModuleInterface.Module;
-using TGS.ModuleInterface.ProgressMessage;
-using TGS.ModuleInterface.ReportWindow;
 using TGS.ModuleInterface.Window;
 using TGSProjectManage;
 

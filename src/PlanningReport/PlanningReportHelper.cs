@@ -14,7 +14,6 @@ using TGS.DataInterface.DataModel.Entity;
 using TGSProjectManage;
 using OSTData.Interface;
 using OSTData.Wrapper;
-using OSTDataWrapper;
 using OSTReportManager.MemoryTable;
 using OSTReportManager.IDDefine;
 using OSTReportManager.ReportSource;
