@@ -54,9 +54,7 @@ namespace OSTReportManager.UIListener
             // pressed.
             var helper = new PlanningReport.PlanningReportHelper();
 
-            helper.CreatePlanReport(ProjectManager.ActiveProject);
-
-            return true;
+            return helper.CreatePlanReport(ProjectManager.ActiveProject);
         }
     }
 }
