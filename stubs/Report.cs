@@ -58,7 +58,7 @@ namespace TGS.Report
                 using (var zip = new ZipArchive(buffer, ZipArchiveMode.Update, true))
                 {
                     var entry = zip.GetEntry(DocumentPart);
-                    var doc = new XmlDocument();
+                    var doc = new XmlDocument { PreserveWhitespace = true };
                     using (var stream = entry.Open())
                         doc.Load(stream);
                     var ns = new XmlNamespaceManager(doc.NameTable);
