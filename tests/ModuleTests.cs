@@ -54,13 +54,14 @@ namespace OSTReportManager.Tests
             var output = Path.Combine(folder.Path, "plan.docx");
 
             var pressed = Press(() => UIEventFunction.btnDesignReport(), "Save As",
-                "ctrl+a", "type " + output, "Return");
+                "key ctrl+a", "type " + output, "key Return");
 
             Assert.True(pressed);
             var text = XDocument.Load(ZipFile.OpenRead(output).GetEntry("word/document.xml").Open()).Root.Value;
             Assert.Contains("Well Name: BZ25-1-A3", text);
             Assert.Contains(DateTimeHelper.GetUpperMonth(DateTime.Now) + "月", text);
             Assert.Contains("1234.5", text);
+            Assert.Contains("2345.6", text);
             Assert.Contains("USect dls: deg/100ft", text);
             Assert.Contains("Anti error: ISCWSA", text);
             Assert.Contains("Anti scan: Travelling Cylinder", text);
@@ -75,7 +76,7 @@ namespace OSTReportManager.Tests
             folder.Activate();
             var output = Path.Combine(folder.Path, "plan.docx");
 
-            Assert.False(Press(() => UIEventFunction.btnDesignReport(), "Save As", "ctrl+a", "type " + output, "Escape"));
+            Assert.False(Press(() => UIEventFunction.btnDesignReport(), "Save As", "key ctrl+a", "type " + output, "key Escape"));
             Assert.False(File.Exists(output));
         }
 
@@ -83,15 +84,17 @@ namespace OSTReportManager.Tests
         /// Runs the button while xdotool answers its dialog, then confirms the message box that
         /// follows where no application opens the written document.
         /// </summary>
-        private static bool Press(Func<bool> button, string dialog, params string[] keys)
+        private static bool Press(Func<bool> button, string dialog, params string[] steps)
         {
             var done = false;
             var driver = Task.Run(() =>
             {
                 var window = WaitFor(dialog, () => false);
-                foreach (var key in keys)
-                    XDoTool((key.StartsWith("type ") ? "type" : "key") + " --window " + window + " " +
-                            (key.StartsWith("type ") ? key.Substring(5) : key));
+                foreach (var step in steps)
+                {
+                    var words = step.Split(new[] { ' ' }, 2);
+                    XDoTool(words[0] + " --window " + window + " " + words[1]);
+                }
                 var notice = WaitFor("^OK$", () => done);
                 if (notice != "")
                     XDoTool("key --window " + notice + " Return");
