@@ -44,6 +44,19 @@ namespace OSTReportManager.Tests
         }
 
         [Fact]
+        public void TemporaryValuesHideTheOthersAndATableIsBuiltOnce()
+        {
+            var targets = _source.MatchTable("PlanTargetTable");
+            var temporary = new System.Data.DataTable();
+            _source.TempKeyValue["WellName"] = "renamed";
+            _source.TempDataTable["Lithology"] = temporary;
+
+            Assert.Equal("renamed", _source.MatchKey("WellName"));
+            Assert.Same(temporary, _source.MatchTable("Lithology"));
+            Assert.Same(targets, _source.MatchTable("PlanTargetTable"));
+        }
+
+        [Fact]
         public void TablesComeFromRangesMemoryTablesCurvesAndDataTables()
         {
             var range = _source.MatchTable("LithologyRange");
