@@ -11,6 +11,7 @@ using OSTReportManager.Module;
 using OSTReportManager.PlanningReport;
 using OSTReportManager.UIListener;
 using TGS.ModuleInterface.EventCenter;
+using TGSProjectManage;
 using Xunit;
 
 namespace OSTReportManager.Tests
@@ -76,7 +77,8 @@ namespace OSTReportManager.Tests
             folder.Activate();
             var output = Path.Combine(folder.Path, "plan.docx");
 
-            Assert.False(Press(() => UIEventFunction.btnDesignReport(), "Save As", "key ctrl+a", "type " + output, "key Escape"));
+            Assert.False(Press(() => new PlanningReportHelper().CreatePlanReport(ProjectManager.ActiveProject), "Save As",
+                "key ctrl+a", "type " + output, "key Escape"));
             Assert.False(File.Exists(output));
         }
 

@@ -54,7 +54,9 @@ namespace OSTReportManager.UIListener
             // pressed.
             var helper = new PlanningReport.PlanningReportHelper();
 
-            return helper.CreatePlanReport(ProjectManager.ActiveProject);
+            helper.CreatePlanReport(ProjectManager.ActiveProject);
+
+            return true;
         }
     }
 }
