@@ -82,6 +82,19 @@ namespace OSTReportManager.Tests
             Assert.False(File.Exists(output));
         }
 
+        [Fact]
+        public void AFailureWhileGatheringTheDataIsShownAndClosesTheWaitForm()
+        {
+            var folder = ProjectFolder.Sample().Add<TGS.Config.CRSElement>();
+            folder.Activate();
+            var output = Path.Combine(folder.Path, "plan.docx");
+
+            Assert.True(Press(() => new PlanningReportHelper().CreatePlanReport(ProjectManager.ActiveProject), "Save As",
+                "key ctrl+a", "type " + output, "key Return"));
+            Assert.False(File.Exists(output));
+            Assert.Empty(System.Windows.Forms.Application.OpenForms);
+        }
+
         /// <summary>
         /// Runs the button while xdotool answers its dialog, then confirms the message box that
         /// follows where no application opens the written document.

@@ -58,15 +58,15 @@ namespace OSTReportManager.PlanningReport
             // dialog never leaves a wait screen to close.
             SplashScreenManager.ShowDefaultWaitForm("报告生成", "正在生成Standard Planning Report...");
 
-            // All placeholder values and memory tables are gathered before the template is
-            // applied. Export then fills the template from this single data source.
-            ReportDataSource dataSource = new ReportDataSource("", project);
-            CreateReportDataSource(dataSource);
-            string templateFileName = ReportEditDefined.REPORT_PATH + ReportEditDefined.PLAN_TEMPLATE_CONFIG;
-            Report report = new Report();
-            report.ApplyTemplate(templateFileName);
             try
             {
+                // All placeholder values and memory tables are gathered before the template is
+                // applied. Export then fills the template from this single data source.
+                ReportDataSource dataSource = new ReportDataSource("", project);
+                CreateReportDataSource(dataSource);
+                string templateFileName = ReportEditDefined.REPORT_PATH + ReportEditDefined.PLAN_TEMPLATE_CONFIG;
+                Report report = new Report();
+                report.ApplyTemplate(templateFileName);
                 if (report.Export(fileFullPath, dataSource, OperType.NewFile))
                 {
                     // The finished document is opened with its associated application only when
