@@ -28,7 +28,6 @@ namespace OSTReportManager.Tests
             File.WriteAllText(Path.Combine(ranges, "LithologyRange.xml"),
                 "<Range><AssColSet Table=\"Lithology\"><Col Name=\"lithology\" /></AssColSet></Range>");
             File.WriteAllText(Path.Combine(ranges, "NoDefinition.xml"), "<Range />");
-            ReportDataSource._virtualTableDict = new VirtualTableDict();
             _folder.Activate();
             _source = new ReportDataSource(Well);
         }
@@ -62,6 +61,11 @@ namespace OSTReportManager.Tests
             var range = _source.MatchTable("LithologyRange");
             Assert.Equal(new[] { "lithology" }, range.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
             Assert.Equal("Sandstone", range.Rows[0][0]);
+            var other = new ProjectFolder();
+            Directory.CreateDirectory(Path.Combine(other.Path, "WellData", "A3"));
+            File.WriteAllText(Path.Combine(other.Path, "WellData", "A3", "Lithology.xml"),
+                "<Lithology><Row><lithology>Shale</lithology></Row></Lithology>");
+            Assert.Equal("Shale", new ReportDataSource("A3", other.Activate()).MatchTable("LithologyRange").Rows[0][0]);
 
             Assert.Equal("T1", _source.MatchTable("PlanTargetTable").Rows[0]["targetName"]);
 

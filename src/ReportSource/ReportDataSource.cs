@@ -114,7 +114,7 @@ namespace OSTReportManager.ReportSource
 
 
         //虚拟表缓存池
-        public static VirtualTableDict _virtualTableDict = new VirtualTableDict();
+        public VirtualTableDict _virtualTableDict = new VirtualTableDict();
 
         /// <summary>
         /// Static and built once per process, so changes to the colour file are not seen until
@@ -239,7 +239,7 @@ namespace OSTReportManager.ReportSource
         }
 
         /// <summary>
-        /// Clears only this instance's maps; the static virtual-table and colour caches remain.
+        /// Clears only this instance's maps; the static colour cache remains.
         /// </summary>
         public void Dispose()
         {
