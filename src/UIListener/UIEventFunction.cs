@@ -35,7 +35,6 @@ namespace OSTReportManager.UIListener
         /// </summary>
         public object Invoke(int key, object eArgs = null)
         {
-            var eve = (EventType) key;
             return null;
         }
 
