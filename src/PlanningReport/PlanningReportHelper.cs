@@ -443,8 +443,8 @@ namespace OSTReportManager.PlanningReport
             dataSource.TempKeyValue.Add("USSurvey_dls", GetUnit(StdUnitConverter.Instance().DogLeg));
             dataSource.TempKeyValue.Add("USSurvey_build", GetUnit(StdUnitConverter.Instance().Build));
             dataSource.TempKeyValue.Add("USSurvey_rate", GetUnit(StdUnitConverter.Instance().TFace));
-            MemorySurveySurvey mSurveySurvery = new MemorySurveySurvey();
-            dataSource.AddMemoryTable(mSurveySurvery);
+            MemorySurveySurvey mSurveySurvey = new MemorySurveySurvey();
+            dataSource.AddMemoryTable(mSurveySurvey);
         }
 
         #endregion
@@ -497,7 +497,7 @@ namespace OSTReportManager.PlanningReport
             // The lookup matches on the policy_id stored on the active project, so the
             // anti-collision settings shown always come from the active project's own policy and
             // never from another policy in the list.
-            PolicyEntity policyEntitys = policyEntityList.FirstOrDefault(d => d.policy_id == projectEntity.policy_id);
+            PolicyEntity policyEntity = policyEntityList.FirstOrDefault(d => d.policy_id == projectEntity.policy_id);
             dataSource.TempKeyValue.Add("Anti_reference", "");//参考
             dataSource.TempKeyValue.Add("Anti_inter", "");//相对坐标系统参考
             dataSource.TempKeyValue.Add("Anti_depth", "");//相对垂深参考
@@ -518,10 +518,10 @@ namespace OSTReportManager.PlanningReport
             // list's order must stay the same as the stored numbering. For example, an error_model
             // of 1 prints "ISCWSA" and a use_casing of 4 prints "Add and Subtract". Inserting or
             // reordering entries would silently relabel existing policies.
-            dataSource.TempKeyValue.Add("Anti_error", errorModels[policyEntitys.error_model]);
-            dataSource.TempKeyValue.Add("Anti_scan", scanMethods[policyEntitys.scan_method]);//扫描方法
-            dataSource.TempKeyValue.Add("Anti_surface", errorSurfaces[policyEntitys.error_surface]);//误差表面
-            dataSource.TempKeyValue.Add("Anti_casing", useOffsets[policyEntitys.use_casing]);//套管偏移
+            dataSource.TempKeyValue.Add("Anti_error", errorModels[policyEntity.error_model]);
+            dataSource.TempKeyValue.Add("Anti_scan", scanMethods[policyEntity.scan_method]);//扫描方法
+            dataSource.TempKeyValue.Add("Anti_surface", errorSurfaces[policyEntity.error_surface]);//误差表面
+            dataSource.TempKeyValue.Add("Anti_casing", useOffsets[policyEntity.use_casing]);//套管偏移
 
         }
 
